@@ -215,7 +215,8 @@ CREATE FUNCTION DPApGetDogadjajeManifestacijeKorisnikaJezikSve(WebStranicaID int
     KorisnikID int, JezikID int) RETURNS SETOF "DogadjajKorisnikSve" LANGUAGE sql AS $$
 SELECT p.* FROM DPApGetDogadjajeManifestacijeKorisnikaSve(WebStranicaID, ManifestacijaID, KorisnikID) v
 LEFT JOIN "DogadjajJezik" j ON j."DogadjajID" = v."DogadjajID" AND j."JezikID" = JezikID,
-LATERAL jsonb_populate_record(v, jsonb_strip_nulls(jsonb_build_object('Naziv', j."Naziv", 'Tekst', j."Tekst"))) p $$;
+LATERAL jsonb_populate_record(v, jsonb_strip_nulls(jsonb_build_object('Naziv', j."Naziv", 'Tekst', j."Tekst"))) p
+ORDER BY p."DatumOd", p."DogadjajID" $$;
 
 CREATE FUNCTION DPApGetDogadjajeManifestacijeKorisnikaJezik(WebStranicaID int, ManifestacijaID int,
     KorisnikID int, JezikID int) RETURNS SETOF "DogadjajKorisnikSve" LANGUAGE sql AS $$
