@@ -3,7 +3,7 @@
 # the SQL Server stand-in on 127.0.0.1:${STANDIN_PORT:-1433} in the background; ready on return.
 set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
-pg_ctlcluster "$(ls /usr/lib/postgresql | sort -n | tail -1)" main start 2>/dev/null || true
+pg_ctlcluster "$(ls /usr/lib/postgresql | sort -n | tail -1)" main start >/dev/null 2>&1 || true
 until pg_isready -q; do sleep 0.5; done
 su postgres -c "psql -qtc \"SELECT 1 FROM pg_roles WHERE rolname = 'root'\"" | grep -q 1 \
     || su postgres -c "createuser --superuser root"
