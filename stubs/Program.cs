@@ -197,11 +197,11 @@ class Tds
             w.Write(0);
             w.Write((ushort)0x09);
             var t = col.DataType;
-            if (t == typeof(int) || t == typeof(long) || t == typeof(short)) w.Write(new byte[] { 0x26, (byte)Size(t) });
+            if (!Fixed.Contains(t)) { w.Write((byte)0xE7); w.Write((ushort)0xFFFF); w.Write(Collation); }
+            else if (t == typeof(int) || t == typeof(long) || t == typeof(short)) w.Write(new byte[] { 0x26, (byte)Size(t) });
             else if (t == typeof(bool)) w.Write(new byte[] { 0x68, 1 });
             else if (t == typeof(DateTime)) w.Write(new byte[] { 0x6F, 8 });
-            else if (t == typeof(decimal)) w.Write(new byte[] { 0x6A, 17, 38, (byte)(col.NumericScale ?? 4) });
-            else { w.Write((byte)0xE7); w.Write((ushort)0xFFFF); w.Write(Collation); }
+            else w.Write(new byte[] { 0x6A, 17, 38, (byte)(col.NumericScale ?? 4) });
             BVarChar(w, col.ColumnName);
         }
         long count = 0;
@@ -213,13 +213,15 @@ class Tds
         Done(0xFF, 0x11, count);
     }
 
+    // Column types sent as such; any other is sent as nvarchar(max), as text.
+    static readonly HashSet<Type> Fixed = new() { typeof(int), typeof(long), typeof(short), typeof(bool), typeof(DateTime), typeof(decimal) };
+
     static int Size(Type t) => t == typeof(long) ? 8 : t == typeof(short) ? 2 : 4;
 
     void WriteValue(object v, System.Data.Common.DbColumn col)
     {
         var t = col.DataType;
-        bool fixedLength = t == typeof(int) || t == typeof(long) || t == typeof(short) || t == typeof(bool) || t == typeof(DateTime) || t == typeof(decimal);
-        if (v == null) { if (fixedLength) w.Write((byte)0); else w.Write(ulong.MaxValue); return; }
+        if (v == null) { if (Fixed.Contains(t)) w.Write((byte)0); else w.Write(ulong.MaxValue); return; }
         switch (v)
         {
             case int or long or short: w.Write((byte)Size(t)); if (v is long l) w.Write(l); else if (v is short s) w.Write(s); else w.Write((int)v); break;
