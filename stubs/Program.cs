@@ -169,6 +169,15 @@ class Tds
                 if (max == 0xFFFF) return ReadPlp(r, enc);
                 var n = r.ReadUInt16();
                 return n == 0xFFFF ? null : enc.GetString(r.ReadBytes(n));
+            case 0x6A: case 0x6C:
+                r.ReadBytes(2);
+                var scale = r.ReadByte();
+                var bytes = new byte[17];
+                var count = r.ReadByte();
+                if (count == 0) return null;
+                r.Read(bytes, 0, count);
+                var value = new decimal(BitConverter.ToInt32(bytes, 1), BitConverter.ToInt32(bytes, 5), BitConverter.ToInt32(bytes, 9), bytes[0] == 0, scale);
+                return value.ToString(System.Globalization.CultureInfo.InvariantCulture);
             case 0x63: case 0x23:
                 r.ReadInt32();
                 r.ReadBytes(5);

@@ -76,6 +76,12 @@ namespace zalraZo.Tests
             Assert.Equal(a1 + "," + a2, Column(db.GetPodManifestacije(a), "ManifestacijaID"));
             Assert.Equal("Ljeto jazz,Ljeto film", Column(db.GetPodManifestacije(a), "Naziv"));
             Assert.Equal(0, new OtherSite().GetPodManifestacije(a).Rows.Count);
+
+            // A database error in the list must not leave the shared connection open.
+            Sql("ALTER FUNCTION DPApGetRootManifestacije RENAME TO DPApGetRootManifestacijeOff");
+            Assert.Throws<SqlException>(() => db.DORSANEX_GetRootManifestacije());
+            Sql("ALTER FUNCTION DPApGetRootManifestacijeOff RENAME TO DPApGetRootManifestacije");
+            Assert.Equal(roots.Count, db.DORSANEX_GetRootManifestacije().Rows.Count);
         }
 
         [Fact]

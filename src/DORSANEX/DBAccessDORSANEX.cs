@@ -84,6 +84,7 @@ namespace zalraZo.DORSANEX
 			try
 			{
 				SqlDataReader tmpDataReader = komanda.ExecuteReader();
+				tmpDataReader.Close();
 				// oKorisnikID is the integer the procedure returns, on update as well as on
 				// insert.
 				oKorisnikID = Convert.ToInt32(parRet.Value);
@@ -115,8 +116,14 @@ namespace zalraZo.DORSANEX
 
 			connection.Open();
 			DataTable tmpDataTable = new DataTable();
-			tmpDataAdapter.Fill(tmpDataTable); 
-			connection.Close();
+			try
+			{
+				tmpDataAdapter.Fill(tmpDataTable); 
+			}
+			finally
+			{
+				connection.Close();
+			}
 
 			return tmpDataTable;
 		}
@@ -130,8 +137,14 @@ namespace zalraZo.DORSANEX
 
 			connection.Open();
 			DataTable tmpDataTable = new DataTable();
-			tmpDataAdapter.Fill(tmpDataTable); 
-			connection.Close();
+			try
+			{
+				tmpDataAdapter.Fill(tmpDataTable); 
+			}
+			finally
+			{
+				connection.Close();
+			}
 
 			return tmpDataTable;
 		}
@@ -146,8 +159,14 @@ namespace zalraZo.DORSANEX
 
 			connection.Open();
 			DataTable tmpDataTable = new DataTable();
-			tmpDataAdapter.Fill(tmpDataTable); 
-			connection.Close();
+			try
+			{
+				tmpDataAdapter.Fill(tmpDataTable); 
+			}
+			finally
+			{
+				connection.Close();
+			}
 
 			return tmpDataTable;
 		}
@@ -166,8 +185,14 @@ namespace zalraZo.DORSANEX
 
 			connection.Open();
 			DataTable tmpDataTable = new DataTable();
-			tmpDataAdapter.Fill(tmpDataTable); 
-			connection.Close();
+			try
+			{
+				tmpDataAdapter.Fill(tmpDataTable); 
+			}
+			finally
+			{
+				connection.Close();
+			}
 
 			return tmpDataTable;
 		}
@@ -185,8 +210,14 @@ namespace zalraZo.DORSANEX
 			tmpDataAdapter.SelectCommand.Parameters.Add("@JezikID", SqlDbType.Int).Value = JezikID;
 			connection.Open();
 			DataTable tmpDataTable = new DataTable();
-			tmpDataAdapter.Fill(tmpDataTable); 
-			connection.Close();
+			try
+			{
+				tmpDataAdapter.Fill(tmpDataTable); 
+			}
+			finally
+			{
+				connection.Close();
+			}
 
 			return tmpDataTable;
 		}
@@ -205,8 +236,14 @@ namespace zalraZo.DORSANEX
 			tmpDataAdapter.SelectCommand.Parameters.Add("@JezikID", SqlDbType.Int).Value = JezikID;
 			connection.Open();
 			DataTable tmpDataTable = new DataTable();
-			tmpDataAdapter.Fill(tmpDataTable); 
-			connection.Close();
+			try
+			{
+				tmpDataAdapter.Fill(tmpDataTable); 
+			}
+			finally
+			{
+				connection.Close();
+			}
 
 			return tmpDataTable;
 		}
@@ -220,8 +257,14 @@ namespace zalraZo.DORSANEX
 
 			connection.Open();
 			DataTable tmpDataTable = new DataTable();
-			tmpDataAdapter.Fill(tmpDataTable); 
-			connection.Close();
+			try
+			{
+				tmpDataAdapter.Fill(tmpDataTable); 
+			}
+			finally
+			{
+				connection.Close();
+			}
 
 			return tmpDataTable;
 		}
@@ -292,7 +335,7 @@ namespace zalraZo.DORSANEX
 			komanda.Parameters.Add("@SlikaPath", SqlDbType.VarChar).Value = c.SlikaPath;
 			komanda.Parameters.Add("@Link", SqlDbType.VarChar).Value = c.Link;
 			komanda.Parameters.Add("@BrojMjesta", SqlDbType.Int).Value = c.BrojMjesta;
-			komanda.Parameters.Add("@Cijena", SqlDbType.Int).Value = c.Cijena;
+			komanda.Parameters.Add("@Cijena", SqlDbType.Decimal).Value = c.Cijena;
 			komanda.Parameters.Add("@Status", SqlDbType.Int).Value = c.Status;
 			komanda.Parameters.Add("@Prikazati", SqlDbType.Bit).Value = c.Prikazati;
 			komanda.Parameters.Add("@BrojPregleda", SqlDbType.Int).Value = c.BrojPregleda;
@@ -320,6 +363,7 @@ namespace zalraZo.DORSANEX
 			try
 			{
 				SqlDataReader tmpDataReader = komanda.ExecuteReader();
+				tmpDataReader.Close();
 				// oDogadjajID is the integer the procedure returns.
 				oDogadjajID = Convert.ToInt32(parRet.Value);
 			}
@@ -462,8 +506,14 @@ namespace zalraZo.DORSANEX
 			tmpDataAdapter.SelectCommand.Parameters.Add("@DogadjajID", SqlDbType.Int).Value = dogadjajID;
 			connection.Open();
 			DataTable tmpDataTable = new DataTable();
-			tmpDataAdapter.Fill(tmpDataTable); 
-			connection.Close();
+			try
+			{
+				tmpDataAdapter.Fill(tmpDataTable); 
+			}
+			finally
+			{
+				connection.Close();
+			}
 			return tmpDataTable;
 			
 		}
@@ -656,8 +706,14 @@ namespace zalraZo.DORSANEX
 
 			connection.Open();
 			DataTable tmpDataTable = new DataTable();
-			tmpDataAdapter.Fill(tmpDataTable); 
-			connection.Close();
+			try
+			{
+				tmpDataAdapter.Fill(tmpDataTable); 
+			}
+			finally
+			{
+				connection.Close();
+			}
 
 			return tmpDataTable;
 		}
@@ -671,8 +727,14 @@ namespace zalraZo.DORSANEX
 
 			connection.Open();
 			DataTable tmpDataTable = new DataTable();
-			tmpDataAdapter.Fill(tmpDataTable); 
-			connection.Close();
+			try
+			{
+				tmpDataAdapter.Fill(tmpDataTable); 
+			}
+			finally
+			{
+				connection.Close();
+			}
 
 			return tmpDataTable;
 		}
