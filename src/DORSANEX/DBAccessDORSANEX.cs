@@ -441,7 +441,7 @@ namespace zalraZo.DORSANEX
 			tmpCommand.Parameters.Add("@WebStranicaID", SqlDbType.Int).Value = WebStranicaID;
 			tmpCommand.Parameters.Add("@DogadjajID", SqlDbType.Int).Value = DogadjajID;
 			
-			cDORSANEX_Dogadjaj tmpPonuda = new cDORSANEX_Dogadjaj();
+			cDORSANEX_Dogadjaj tmpDogadjaj = new cDORSANEX_Dogadjaj();
 
 			connection.Open();
 			try
@@ -451,34 +451,34 @@ namespace zalraZo.DORSANEX
 				
 				if(tmpDataReader.Read())
 				{		
-					tmpPonuda.WebStranicaID = tmpDataReader.GetInt32("WebStranicaID");
-					tmpPonuda.DogadjajID = tmpDataReader.GetInt32("DogadjajID");
-					tmpPonuda.ManifestacijaID = tmpDataReader.GetInt32("ManifestacijaID");
-					tmpPonuda.Naziv = tmpDataReader.GetString("Naziv");
-					tmpPonuda.Tekst = tmpDataReader.GetString("Tekst");
-					tmpPonuda.DatumOd = tmpDataReader.GetDateTime("DatumOd");
-					tmpPonuda.DatumDo = tmpDataReader.GetDateTime("DatumDo");
-					tmpPonuda.DatumPrijaveOd = tmpDataReader.GetDateTime("DatumPrijaveOd");
-					tmpPonuda.DatumPrijaveDo = tmpDataReader.GetDateTime("DatumPrijaveDo");
-					tmpPonuda.Lokacija = tmpDataReader.GetString("Lokacija");
-					tmpPonuda.Voditelj = tmpDataReader.GetString("Voditelj");
-					tmpPonuda.SlikaPath = tmpDataReader.GetString("SlikaPath");
-					tmpPonuda.Link = tmpDataReader.GetString("Link");
-					tmpPonuda.BrojMjesta = tmpDataReader.GetInt32("BrojMjesta");
-					tmpPonuda.Cijena = tmpDataReader.GetDecimal("Cijena");
-					tmpPonuda.Status = tmpDataReader.GetInt32("Status");
-					tmpPonuda.Prikazati = tmpDataReader.GetBoolean("Prikazati");
-					tmpPonuda.BrojPregleda = tmpDataReader.GetInt32("BrojPregleda");
+					tmpDogadjaj.WebStranicaID = tmpDataReader.GetInt32("WebStranicaID");
+					tmpDogadjaj.DogadjajID = tmpDataReader.GetInt32("DogadjajID");
+					tmpDogadjaj.ManifestacijaID = tmpDataReader.GetInt32("ManifestacijaID");
+					tmpDogadjaj.Naziv = tmpDataReader.GetString("Naziv");
+					tmpDogadjaj.Tekst = tmpDataReader.GetString("Tekst");
+					tmpDogadjaj.DatumOd = tmpDataReader.GetDateTime("DatumOd");
+					tmpDogadjaj.DatumDo = tmpDataReader.GetDateTime("DatumDo");
+					tmpDogadjaj.DatumPrijaveOd = tmpDataReader.GetDateTime("DatumPrijaveOd");
+					tmpDogadjaj.DatumPrijaveDo = tmpDataReader.GetDateTime("DatumPrijaveDo");
+					tmpDogadjaj.Lokacija = tmpDataReader.GetString("Lokacija");
+					tmpDogadjaj.Voditelj = tmpDataReader.GetString("Voditelj");
+					tmpDogadjaj.SlikaPath = tmpDataReader.GetString("SlikaPath");
+					tmpDogadjaj.Link = tmpDataReader.GetString("Link");
+					tmpDogadjaj.BrojMjesta = tmpDataReader.GetInt32("BrojMjesta");
+					tmpDogadjaj.Cijena = tmpDataReader.GetDecimal("Cijena");
+					tmpDogadjaj.Status = tmpDataReader.GetInt32("Status");
+					tmpDogadjaj.Prikazati = tmpDataReader.GetBoolean("Prikazati");
+					tmpDogadjaj.BrojPregleda = tmpDataReader.GetInt32("BrojPregleda");
 					
 					//sys **********************************************************
-					tmpPonuda.sysUpisao = tmpDataReader.GetString("sysUpisao");
-					tmpPonuda.sysPromjenio = tmpDataReader.GetString("sysPromjenio");
-					tmpPonuda.sysDatumUpisa = tmpDataReader.GetDateTime("sysDatumUpisa");
-					tmpPonuda.sysDatumPromjene = tmpDataReader.GetDateTime("sysDatumPromjene");
+					tmpDogadjaj.sysUpisao = tmpDataReader.GetString("sysUpisao");
+					tmpDogadjaj.sysPromjenio = tmpDataReader.GetString("sysPromjenio");
+					tmpDogadjaj.sysDatumUpisa = tmpDataReader.GetDateTime("sysDatumUpisa");
+					tmpDogadjaj.sysDatumPromjene = tmpDataReader.GetDateTime("sysDatumPromjene");
 
 					// BrojKorisnika is read from the procedure result only; DORSANEX_AddDogadjaj
 					// never sends it.
-					tmpPonuda.BrojKorisnika = tmpDataReader.GetInt32("BrojKorisnika");
+					tmpDogadjaj.BrojKorisnika = tmpDataReader.GetInt32("BrojKorisnika");
 					
 				}
 
@@ -495,7 +495,7 @@ namespace zalraZo.DORSANEX
 				connection.Close();
 			}
 
-			return tmpPonuda;
+			return tmpDogadjaj;
 		}
 
 		public DataTable DORSANEX_GetDogadjajJezike(int dogadjajID)
@@ -531,7 +531,7 @@ namespace zalraZo.DORSANEX
 			tmpCommand.Parameters.Add("@DogadjajID", SqlDbType.Int).Value = DogadjajID;
 			tmpCommand.Parameters.Add("@JezikID", SqlDbType.Int).Value = JezikID;
 			
-			cDORSANEX_DogadjajJezik tmpPonuda = new cDORSANEX_DogadjajJezik();
+			cDORSANEX_DogadjajJezik tmpDogadjajJezik = new cDORSANEX_DogadjajJezik();
 
 			connection.Open();
 			try
@@ -541,20 +541,20 @@ namespace zalraZo.DORSANEX
 				
 				if(tmpDataReader.Read())
 				{		
-					tmpPonuda.WebStranicaID = tmpDataReader.GetInt32("WebStranicaID");
-					tmpPonuda.DogadjajID = tmpDataReader.GetInt32("DogadjajID");
-					tmpPonuda.JezikID = tmpDataReader.GetInt32("JezikID");
-					tmpPonuda.Naziv = tmpDataReader.GetString("Naziv");
-					tmpPonuda.Tekst = tmpDataReader.GetString("Tekst");
-					tmpPonuda.Status = tmpDataReader.GetInt32("Status");
-					tmpPonuda.Prikazati = tmpDataReader.GetBoolean("Prikazati");
-					tmpPonuda.BrojPregleda = tmpDataReader.GetInt32("BrojPregleda");
+					tmpDogadjajJezik.WebStranicaID = tmpDataReader.GetInt32("WebStranicaID");
+					tmpDogadjajJezik.DogadjajID = tmpDataReader.GetInt32("DogadjajID");
+					tmpDogadjajJezik.JezikID = tmpDataReader.GetInt32("JezikID");
+					tmpDogadjajJezik.Naziv = tmpDataReader.GetString("Naziv");
+					tmpDogadjajJezik.Tekst = tmpDataReader.GetString("Tekst");
+					tmpDogadjajJezik.Status = tmpDataReader.GetInt32("Status");
+					tmpDogadjajJezik.Prikazati = tmpDataReader.GetBoolean("Prikazati");
+					tmpDogadjajJezik.BrojPregleda = tmpDataReader.GetInt32("BrojPregleda");
 					
 					//sys **********************************************************
-					tmpPonuda.sysUpisao = tmpDataReader.GetString("sysUpisao");
-					tmpPonuda.sysPromjenio = tmpDataReader.GetString("sysPromjenio");
-					tmpPonuda.sysDatumUpisa = tmpDataReader.GetDateTime("sysDatumUpisa");
-					tmpPonuda.sysDatumPromjene = tmpDataReader.GetDateTime("sysDatumPromjene");
+					tmpDogadjajJezik.sysUpisao = tmpDataReader.GetString("sysUpisao");
+					tmpDogadjajJezik.sysPromjenio = tmpDataReader.GetString("sysPromjenio");
+					tmpDogadjajJezik.sysDatumUpisa = tmpDataReader.GetDateTime("sysDatumUpisa");
+					tmpDogadjajJezik.sysDatumPromjene = tmpDataReader.GetDateTime("sysDatumPromjene");
 				}
 
 			}
@@ -568,7 +568,7 @@ namespace zalraZo.DORSANEX
 				connection.Close();
 			}
 
-			return tmpPonuda;
+			return tmpDogadjajJezik;
 		}
 
 		/// <summary>
@@ -753,7 +753,7 @@ namespace zalraZo.DORSANEX
 			tmpCommand.Parameters.Add("@DogadjajID", SqlDbType.Int).Value = DogadjajID;
 			tmpCommand.Parameters.Add("@KorisnikID", SqlDbType.Int).Value = KorisnikID;
 			
-			cDORSANEX_DogadjajKorisnika tmpPonuda = new cDORSANEX_DogadjajKorisnika();
+			cDORSANEX_DogadjajKorisnika tmpDogadjajKorisnika = new cDORSANEX_DogadjajKorisnika();
 
 			connection.Open();
 			try
@@ -763,20 +763,20 @@ namespace zalraZo.DORSANEX
 				
 				if(tmpDataReader.Read())
 				{		
-					tmpPonuda.WebStranicaID = tmpDataReader.GetInt32("WebStranicaID");
-					tmpPonuda.ManifestacijaID = tmpDataReader.GetInt32("ManifestacijaID");
-					tmpPonuda.DogadjajID = tmpDataReader.GetInt32("DogadjajID");
-					tmpPonuda.KorisnikID = tmpDataReader.GetInt32("KorisnikID");
-					tmpPonuda.Naziv = tmpDataReader.GetString("Naziv");
-					tmpPonuda.Ime = tmpDataReader.GetString("Ime");
-					tmpPonuda.Prezime = tmpDataReader.GetString("Prezime");
-					tmpPonuda.ImePrezime = tmpDataReader.GetString("ImePrezime");
-					tmpPonuda.Email = tmpDataReader.GetString("Email");
-					tmpPonuda.Telefon = tmpDataReader.GetString("Telefon");
-					tmpPonuda.BrojAkreditacija = tmpDataReader.GetInt32("BrojAkreditacija");
-					tmpPonuda.Prijava = tmpDataReader.GetBoolean("Prijava");
-					tmpPonuda.Uplata = tmpDataReader.GetBoolean("Uplata");
-					tmpPonuda.Potvrda = tmpDataReader.GetBoolean("Potvrda");
+					tmpDogadjajKorisnika.WebStranicaID = tmpDataReader.GetInt32("WebStranicaID");
+					tmpDogadjajKorisnika.ManifestacijaID = tmpDataReader.GetInt32("ManifestacijaID");
+					tmpDogadjajKorisnika.DogadjajID = tmpDataReader.GetInt32("DogadjajID");
+					tmpDogadjajKorisnika.KorisnikID = tmpDataReader.GetInt32("KorisnikID");
+					tmpDogadjajKorisnika.Naziv = tmpDataReader.GetString("Naziv");
+					tmpDogadjajKorisnika.Ime = tmpDataReader.GetString("Ime");
+					tmpDogadjajKorisnika.Prezime = tmpDataReader.GetString("Prezime");
+					tmpDogadjajKorisnika.ImePrezime = tmpDataReader.GetString("ImePrezime");
+					tmpDogadjajKorisnika.Email = tmpDataReader.GetString("Email");
+					tmpDogadjajKorisnika.Telefon = tmpDataReader.GetString("Telefon");
+					tmpDogadjajKorisnika.BrojAkreditacija = tmpDataReader.GetInt32("BrojAkreditacija");
+					tmpDogadjajKorisnika.Prijava = tmpDataReader.GetBoolean("Prijava");
+					tmpDogadjajKorisnika.Uplata = tmpDataReader.GetBoolean("Uplata");
+					tmpDogadjajKorisnika.Potvrda = tmpDataReader.GetBoolean("Potvrda");
 				}
 
 			}
@@ -790,7 +790,7 @@ namespace zalraZo.DORSANEX
 				connection.Close();
 			}
 
-			return tmpPonuda;
+			return tmpDogadjajKorisnika;
 		}
 
 		/// <summary>
