@@ -286,7 +286,7 @@ namespace zalraZo.DORSANEX
 			connection.Open();
 			try
 			{
-				SqlDataReader tmpReturn = komanda.ExecuteReader();
+				komanda.ExecuteReader();
 			}
 			catch (Exception e)
 			{
@@ -435,7 +435,6 @@ namespace zalraZo.DORSANEX
 		/// </summary>
 		public cDORSANEX_Dogadjaj DORSANEX_GetDogadjaj(int DogadjajID)
 		{
-			SqlDataReader tmpReader;
 			SqlCommand tmpCommand = new SqlCommand("DPApGetDogadjaj", connection);
 			tmpCommand.CommandType = CommandType.StoredProcedure;
 			tmpCommand.Parameters.Add("@WebStranicaID", SqlDbType.Int).Value = WebStranicaID;
@@ -446,8 +445,7 @@ namespace zalraZo.DORSANEX
 			connection.Open();
 			try
 			{
-				tmpReader = tmpCommand.ExecuteReader();
-				eDataReader tmpDataReader = new eDataReader(tmpReader);
+				eDataReader tmpDataReader = new eDataReader(tmpCommand.ExecuteReader());
 				
 				if(tmpDataReader.Read())
 				{		
@@ -524,7 +522,6 @@ namespace zalraZo.DORSANEX
 		/// </summary>
 		public cDORSANEX_DogadjajJezik DORSANEX_GetDogadjajJezik(int DogadjajID, int JezikID)
 		{
-			SqlDataReader tmpReader;
 			SqlCommand tmpCommand = new SqlCommand("DPApGetDogadjajJezik", connection);
 			tmpCommand.CommandType = CommandType.StoredProcedure;
 			tmpCommand.Parameters.Add("@WebStranicaID", SqlDbType.Int).Value = WebStranicaID;
@@ -536,8 +533,7 @@ namespace zalraZo.DORSANEX
 			connection.Open();
 			try
 			{
-				tmpReader = tmpCommand.ExecuteReader();
-				eDataReader tmpDataReader = new eDataReader(tmpReader);
+				eDataReader tmpDataReader = new eDataReader(tmpCommand.ExecuteReader());
 				
 				if(tmpDataReader.Read())
 				{		
@@ -589,7 +585,7 @@ namespace zalraZo.DORSANEX
 			connection.Open();
 			try
 			{
-				SqlDataReader tmpReturn = komanda.ExecuteReader();
+				komanda.ExecuteReader();
 			}
 			catch (Exception e)
 			{
@@ -620,7 +616,7 @@ namespace zalraZo.DORSANEX
 			connection.Open();
 			try
 			{
-				SqlDataReader tmpReturn = komanda.ExecuteReader();
+				komanda.ExecuteReader();
 			}
 			catch (Exception e)
 			{
@@ -650,7 +646,7 @@ namespace zalraZo.DORSANEX
 			connection.Open();
 			try
 			{
-				SqlDataReader tmpReturn = komanda.ExecuteReader();
+				komanda.ExecuteReader();
 			}
 			catch (Exception e)
 			{
@@ -680,7 +676,7 @@ namespace zalraZo.DORSANEX
 			connection.Open();
 			try
 			{
-				SqlDataReader tmpReturn = komanda.ExecuteReader();
+				komanda.ExecuteReader();
 			}
 			catch (Exception e)
 			{
@@ -745,7 +741,6 @@ namespace zalraZo.DORSANEX
 		/// </summary>
 		public cDORSANEX_DogadjajKorisnika DORSANEX_GetDogadjajKorisnica(int ManifestacijaID, int DogadjajID, int KorisnikID)
 		{
-			SqlDataReader tmpReader;
 			SqlCommand tmpCommand = new SqlCommand("DPApGetDogadjajKorisnika", connection);
 			tmpCommand.CommandType = CommandType.StoredProcedure;
 			tmpCommand.Parameters.Add("@WebStranicaID", SqlDbType.Int).Value = WebStranicaID;
@@ -758,8 +753,7 @@ namespace zalraZo.DORSANEX
 			connection.Open();
 			try
 			{
-				tmpReader = tmpCommand.ExecuteReader();
-				eDataReader tmpDataReader = new eDataReader(tmpReader);
+				eDataReader tmpDataReader = new eDataReader(tmpCommand.ExecuteReader());
 				
 				if(tmpDataReader.Read())
 				{		
@@ -829,7 +823,7 @@ namespace zalraZo.DORSANEX
 			connection.Open();
 			try
 			{
-				SqlDataReader tmpDataReader = komanda.ExecuteReader();
+				komanda.ExecuteReader();
 			}
 			catch (Exception e)
 			{
